@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class RatingsTextValues
+{
+	/// <summary>
+	/// Texts for the rating prompt.
+	/// </summary>
+	public static string RateThisApp = "Rate This App";
+	public static string AreYouEnjoyingThisApp = "Are You Enjoying This App?";
+	public static string WouldYouLikeToRateThisApp = "Would You Like To Rate This App?";
+}
