@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MenuDeath : MonoBehaviour {
+
+	// The rating offer
+	public GameObject Rate1;
+}

@@ -1,0 +1,6 @@
+public enum GameState { Menu, Playing }
+
+public class TempData {
+
+	public static GameState GameState;
+}
