@@ -10,6 +10,13 @@ using System.Threading.Tasks;
 
 namespace UnityEngine;
 
+public class Object {
+
+	public static Object FindObjectOfType(Type type) {
+		return PlayerLoop.s_Components.Find(type.IsInstanceOfType);
+	}
+}
+
 public class GameObject {
 
 	public bool activeSelf = true;
@@ -35,14 +42,10 @@ public class GameObject {
 	}
 }
 
-public class MonoBehaviour {
+public class MonoBehaviour : Object {
 
 	public GameObject gameObject;
 	internal bool m_Started;
-
-	public static MonoBehaviour FindObjectOfType(Type type) {
-		return PlayerLoop.s_Components.Find(type.IsInstanceOfType);
-	}
 
 	public void StartCoroutine(IEnumerator routine) {
 		PlayerLoop.Resume(routine);
