@@ -149,6 +149,7 @@ public class AVConsentForm : IMenu {
 			
 			downloadedEEALocation = true;
 		}
+		gdpruk.Dispose();
 		
 		Debug.Log("Country Code = "+PluginInterface.HouseAdInstance.m_CountryCode);
 		// Runs whether or not the request succeeded, using the country code already held by the

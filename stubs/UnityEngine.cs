@@ -114,6 +114,10 @@ namespace UnityEngine {
 		public string error { get { return m_Request.IsFaulted ? m_Request.Exception.InnerException.Message : null; } }
 
 		public string text { get { return m_Request.Result; } }
+
+		public void Dispose() {
+			m_Request.Dispose();
+		}
 	}
 
 	public static class PlayerLoop {
